@@ -10,17 +10,19 @@ using UnityEngine;
 public class FlickeringTextyre : MonoBehaviour
 {
     public Texture[] code;
+    bool cycling;
 	void Start()
 	{
 	}
     void Update()
     {
-        // Update starts another coroutine every frame, so several cycles run at once and overlap
-        // their texture swaps.
-        StartCoroutine("MyCoroutine", 0.05f);
+        // Update starts the next cycle once the last one has ended
+        if (!cycling)
+            StartCoroutine("MyCoroutine", 0.05f);
     }
     IEnumerator MyCoroutine(float delay)
     {
+        cycling = true;
         // An empty or unassigned array sets no texture; each element waits the delay first, then
         // is applied.
         foreach (Texture tex in code)
@@ -30,6 +32,7 @@ public class FlickeringTextyre : MonoBehaviour
             // tile the texture
             renderer.material.mainTextureScale = new Vector2(20, 20);
         }
+        cycling = false;
         StopCoroutine("MyCoroutine");
     }
 }

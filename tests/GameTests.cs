@@ -88,6 +88,9 @@ public class GameTests {
 		var afterDelay = shown.Skip(5).ToList();
 		Assert.All(afterDelay, t => Assert.Contains(t, new[] { "code 1", "code 2", "code 3" }));
 		Assert.True(afterDelay.Distinct().Count() > 1);
+		// one ordered cycle after another
+		var order = shown.Where((t, i) => t != "none" && (i == 0 || t != shown[i - 1])).Take(4);
+		Assert.Equal(new[] { "code 1", "code 2", "code 3", "code 1" }, order);
 		Assert.Contains(" 20x20", Example.Run(""));
 	}
 
