@@ -134,16 +134,16 @@ public class GUI_Menu : MonoBehaviour {
 			float[] posf = new float[3];
 			byte[] decrypted = new byte[posf.Length * 4];
 			
-			RijndaelManaged crypto2 = new RijndaelManaged();
-			crypto2.Padding = PaddingMode.PKCS7;
-			crypto2.Mode = CipherMode.CFB;
-			crypto2.KeySize = 256;
-			crypto2.BlockSize = 256;
+			RijndaelManaged crypto = new RijndaelManaged();
+			crypto.Padding = PaddingMode.PKCS7;
+			crypto.Mode = CipherMode.CFB;
+			crypto.KeySize = 256;
+			crypto.BlockSize = 256;
 			
 			byte[] key = System.Text.Encoding.ASCII.GetBytes("PLACEHOLDER_KEY_0123456789ABCDEF"); // Randomised strings for encrypting and decrypting
 			byte[] IV = System.Text.Encoding.ASCII.GetBytes("PLACEHOLDER_KEY_0123456789ABCDEF"); // Its not that important the challenge that is important
 			
-			var transform = crypto2.CreateDecryptor(key, IV);
+			var transform = crypto.CreateDecryptor(key, IV);
 			var ms = new MemoryStream(encryptedBytes);
 			var cs = new CryptoStream(ms, transform, CryptoStreamMode.Read);
 			
