@@ -150,7 +150,7 @@ public class GUI_Menu : MonoBehaviour {
 			// A single Read may return fewer than 12 bytes; the unread tail of the buffer stays
 			// zero.
 			cs.Read(decrypted, 0, decrypted.Length);
-			Buffer.BlockCopy(decrypted, 0, posf, 0 , posf.Length * 4);
+			Buffer.BlockCopy(decrypted, 0, posf, 0 , decrypted.Length);
 			
 			// Only position is restored; rotation and other state are left as they are.
 			camera.transform.position = new Vector3(posf[0], posf[1], posf[2]);
