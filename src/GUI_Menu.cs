@@ -83,7 +83,7 @@ public class GUI_Menu : MonoBehaviour {
 		// Relative path, so the file lands in the process working directory, overwritten on each
 		// save.
 		var fs = File.Create("saveData.gd");
-		Vector3 pos = new Vector3(camera.transform.position.x, camera.transform.position.y, camera.transform.position.z);
+		Vector3 pos = camera.transform.position;
 		
 		float[] position = new float[3];
 		position[0] = pos.x;
